@@ -140,6 +140,7 @@ namespace DigitalRubyShared
             if (Vector3.Distance(Data.Player.transform.position,transform.position)<10&&!iswalk)
             {
                 iswalk = true;
+                StartCoroutine(计算是否远离玩家());
             }
             if (RoatType==1&&!Data.Player.flyok)
             {
