@@ -124,7 +124,7 @@ public static class Scenes
         boss.子弹.AddComponent<怪物子弹>();
         boss.死亡特效 = 预制("死亡特效");
 
-        var 陷阱 = 碰撞(预制("火", "Trap"), 10, 1, 10);
+        var 陷阱 = 碰撞(预制("火", "Trap"), 3, 1, 3);
         var 直路 = 路块(预制("直路"), 1);
         var 币 = 碰撞(物体("金币", 直路.transform), 2, 2, 2);
         币.AddComponent<金币>();
