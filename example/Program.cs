@@ -71,7 +71,7 @@ public static class Program
                 Data.菜单.Levelup(button);
                 break;
             case "continue":
-                if (!Data.Player.die)
+                if (!Data.Player.die || Time.timeScale != 0)
                 {
                     return "the continue button is not showing";
                 }

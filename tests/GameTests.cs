@@ -288,6 +288,8 @@ public class GameTests
 
         var 旧玩家 = Data.Player;
         等到(() => Data.Player.die, 12);
+        Assert.Equal("the continue button is not showing", Program.Command("continue"));
+        Program.Command("wait 0.4");
         Data.生命 = 1;
         Program.Command("continue");
         Assert.Equal(3, Data.生命);
