@@ -87,8 +87,9 @@ public class GameTests
         Assert.NotEmpty(路口.Right);
         var 石头 = UnityEngine.Object.Instantiate(Data.SeaControl.RocksAndTree[0]);
         石头.transform.position = 路口.transform.position + new Vector3(20, 0, 0);
-        Program.Command("wait 5");
+        Program.Command("wait 0.04");
         Assert.True(石头 == null);
+        Program.Command("wait 5");
         Assert.DoesNotContain(第一块, Data.latestroad);
         Assert.True(第一块 == null);
 
