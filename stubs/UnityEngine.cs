@@ -396,8 +396,9 @@ namespace UnityEngine
             var boxes = colliders.Where(c => !c.destroyed && c.gameObject.activeInHierarchy && c.gameObject.inScene).Select(c =>
             {
                 var s = c.transform.lossyScale;
+                var p = c.transform.position;
                 var half = Vector3.Scale(c.size, new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z))) / 2;
-                return (c, min: c.transform.position - half, max: c.transform.position + half);
+                return (c, min: p - half, max: p + half);
             }).OrderBy(e => e.min.x).ToArray();
             var current = new HashSet<(BoxCollider, BoxCollider)>();
             var begun = new List<(BoxCollider, BoxCollider)>();
