@@ -102,7 +102,7 @@ namespace DigitalRubyShared
             {
                 if (i != null)
                 {
-                    if (Vector3.Distance(Data.Player.transform.position, a.transform.position) < Vector3.Distance(Data.Player.transform.position, i.transform.position))
+                    if (a == null || Vector3.Distance(Data.Player.transform.position, a.transform.position) < Vector3.Distance(Data.Player.transform.position, i.transform.position))
                     {
                         a = i;
                     }

@@ -18,6 +18,10 @@ namespace DigitalRubyShared
 
         public void GetAttack(int damage)
         {
+            if (health <= 0)
+            {
+                return;
+            }
             health -= damage;
             if (gameObject.name.Contains("Boss"))
             {
@@ -61,6 +65,10 @@ namespace DigitalRubyShared
 
         public void GetAttack(GameObject HitFx, GameObject diefx, int damage)
         {
+            if (health <= 0)
+            {
+                return;
+            }
             GameObject go = Instantiate(HitFx);
             go.transform.position = transform.position;
             health -= damage;

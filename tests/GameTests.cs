@@ -208,6 +208,12 @@ public class GameTests
         var 声音 = 听(() => 等到(() => Data.杀怪 > 30, 10));
         Assert.NotNull(GameObject.Find("刀光(Clone)"));
         Assert.Contains("♪ 呼 0.05", 声音);
+        等到(() => Data.AllMonst.Any(m => m != null && m.GetComponent<MounsterBase>().isbeattack), 10);
+        var 目标 = Data.AllMonst.First(m => m != null && m.GetComponent<MounsterBase>().isbeattack);
+        var 杀怪 = Data.杀怪;
+        目标.SendMessage("OnMouseDown");
+        Program.Command("wait 0.3");
+        Assert.Equal(杀怪 + 1, Data.杀怪);
     }
 
     [Fact]
