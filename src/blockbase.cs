@@ -107,7 +107,7 @@ namespace DigitalRubyShared
         private void Start()
         {
             交叉级数 = Data.交叉级数;
-            if (RoatType == 1 && RoatType == 1)
+            if (RoatType == 1)
             {
                 if (路的方向 == 1)
                 {
