@@ -84,7 +84,7 @@ namespace DigitalRubyShared
 
                 hight += add;
 
-                transform.localPosition = new Vector3(Mathf.Cos(angle * 0.017453292f) * 7, hight, Mathf.Sin(angle * 0.017453292f) * 7);
+                transform.localPosition = new Vector3(Mathf.Cos(angle * Mathf.Deg2Rad) * 7, hight, Mathf.Sin(angle * Mathf.Deg2Rad) * 7);
                 if (hight < -0.3f)
                     add = 0.01f;
                 else if (hight > 0.3f)
