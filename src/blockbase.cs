@@ -175,18 +175,18 @@ namespace DigitalRubyShared
             {
                 isSpawn = true;
                 GameObject spawn = Instantiate(Data.MapData.出口);
-                Vector3 詳細 = Data.GetDirect(270, direction);
-                spawn.transform.position = transform.position + new Vector3(60 * 詳細.x, 60 * 詳細.y, 60 * 詳細.z);
-                spawn.transform.rotation = Quaternion.Euler(spawn.transform.rotation.x, spawn.transform.rotation.y - 詳細.x * 90, spawn.transform.rotation.z);
-                if (詳細.z == 1)
+                Vector3 左方向 = Data.GetDirect(270, direction);
+                spawn.transform.position = transform.position + new Vector3(60 * 左方向.x, 60 * 左方向.y, 60 * 左方向.z);
+                spawn.transform.rotation = Quaternion.Euler(spawn.transform.rotation.x, spawn.transform.rotation.y - 左方向.x * 90, spawn.transform.rotation.z);
+                if (左方向.z == 1)
                 {
                     spawn.transform.localScale= new Vector3(1, 1, -1);
                 }
                 GameObject spawn2 = Instantiate(Data.MapData.出口);
-                Vector3 坐標 = Data.GetDirect(90, direction);
-                spawn2.transform.position = transform.position + new Vector3(60 * 坐標.x, 60 * 坐標.y, 60 * 坐標.z);
-                spawn2.transform.rotation = Quaternion.Euler(spawn2.transform.rotation.x, spawn2.transform.rotation.y - 坐標.x * 90, spawn2.transform.rotation.z);
-                if (坐標.z == 1)
+                Vector3 右方向 = Data.GetDirect(90, direction);
+                spawn2.transform.position = transform.position + new Vector3(60 * 右方向.x, 60 * 右方向.y, 60 * 右方向.z);
+                spawn2.transform.rotation = Quaternion.Euler(spawn2.transform.rotation.x, spawn2.transform.rotation.y - 右方向.x * 90, spawn2.transform.rotation.z);
+                if (右方向.z == 1)
                 {
                     spawn2.transform.localScale = new Vector3(1, 1, -1);
                 }
