@@ -72,10 +72,10 @@ namespace DigitalRubyShared
                 Vector3 d3 = Vector3.forward;
                 for (int i = -10; i < 10; i++)
                 {
-                    var aimpos_ = Instantiate(子弹);
-                    aimpos_.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+                    var bullet = Instantiate(子弹);
+                    bullet.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
                     Vector3 newPos = RotateRound(d3, transform.position, Vector3.up, -180 + i * 15).normalized;
-                    aimpos_.GetComponent<怪物子弹>().direction = -newPos;
+                    bullet.GetComponent<怪物子弹>().direction = -newPos;
                     print(newPos);
                 }
                 continuedtime -= interval;
@@ -150,11 +150,11 @@ namespace DigitalRubyShared
                 Vector3 d3 = Vector3.forward;
                 for (int i = -10; i < 10; i++)
                 {
-                    var aimpos_ = Instantiate(子弹);
-                    aimpos_.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+                    var bullet = Instantiate(子弹);
+                    bullet.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
                     Vector3 newPos = RotateRound(d3, transform.position, Vector3.up, -180 + i * 15).normalized;
-                    aimpos_.GetComponent<怪物子弹>().direction = -newPos;
-                    aimpos_.GetComponent<怪物子弹>().flyspeed = speed;
+                    bullet.GetComponent<怪物子弹>().direction = -newPos;
+                    bullet.GetComponent<怪物子弹>().flyspeed = speed;
                 }
                 continuedtime -= interval;
                 yield return new WaitForSeconds(interval);
@@ -173,8 +173,8 @@ namespace DigitalRubyShared
             {
                 for (int i = -3; i < 3; i++)
                 {
-                    var aimpos_ = Instantiate(子弹);
-                    aimpos_.transform.position = new Vector3(transform.position.x + i * 10, transform.position.y, transform.position.z);
+                    var bullet = Instantiate(子弹);
+                    bullet.transform.position = new Vector3(transform.position.x + i * 10, transform.position.y, transform.position.z);
                     continuedtime -= interval;
 
                 }
