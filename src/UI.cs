@@ -64,9 +64,9 @@ namespace DigitalRubyShared
             Data.总分 = Data.我的分数;
             逐渐变黑.DOFade(1,1f);
             yield return new WaitForSeconds(1f);
-            DataBase react=GameObject.Find("DataBase").GetComponent<DataBase>();
-            react.总时 = Data.总时;
-            react.总分 = Data.总分;
+            DataBase db=GameObject.Find("DataBase").GetComponent<DataBase>();
+            db.总时 = Data.总时;
+            db.总分 = Data.总分;
             DontDestroyOnLoad(GameObject.Find("DataBase"));
             SceneManager.LoadScene("Demo03");
         }
