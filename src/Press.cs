@@ -33,22 +33,22 @@ namespace DigitalRubyShared
 
         public void 寻找怪物()
         {
-            GameObject rei = null;
+            GameObject getmonster = null;
             foreach (var i in Data.AllMonst)
             {
                 if (i != null)
                 {
                     if (Vector3.Distance(i.transform.position, Data.Player.transform.position) < 100 && !i.GetComponent<MounsterBase>().isbeattack)
                     {
-                        rei = i;
+                        getmonster = i;
                         break;
                     }
                 }
             }
-            if (rei != null)
+            if (getmonster != null)
             {
                 print("2");
-                目标 = rei;
+                目标 = getmonster;
                 Data.Player.Attack(目标.transform.position);
                 目标.GetComponent<MounsterBase>().GetAttack(100);
             }
