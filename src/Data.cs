@@ -331,9 +331,9 @@ namespace DigitalRubyShared
             }
         }
 
-        public static Vector3 GetDirect(int angel, Vector3 direction)     //使用四元数创建一个正确的方向
+        public static Vector3 GetDirect(int angle, Vector3 direction)     //使用四元数创建一个正确的方向
         {
-            var a = Quaternion.AngleAxis(angel, Vector3.up) * direction;
+            var a = Quaternion.AngleAxis(angle, Vector3.up) * direction;
             if (a.x > .5f)
             {
                 a.x = 1;
