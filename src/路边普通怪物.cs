@@ -9,9 +9,9 @@ namespace DigitalRubyShared
 
         private void Start()
         {
-            StartCoroutine(懒得取名了());
+            StartCoroutine(过时消失());
         }
-        private IEnumerator 懒得取名了()
+        private IEnumerator 过时消失()
         {
             yield return new WaitForSeconds(20);
             Data.AllMonst.Remove(gameObject);
