@@ -73,7 +73,7 @@ namespace DigitalRubyShared
                 for (int i = -10; i < 10; i++)
                 {
                     var bullet = Instantiate(子弹);
-                    bullet.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+                    bullet.transform.position = transform.position;
                     Vector3 newPos = RotateRound(d3, transform.position, Vector3.up, -180 + i * 15).normalized;
                     bullet.GetComponent<怪物子弹>().direction = -newPos;
                     print(newPos);
@@ -94,7 +94,7 @@ namespace DigitalRubyShared
             while (continuedtime > 0)
             {
                 var aimbullet = Instantiate(子弹);
-                aimbullet.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+                aimbullet.transform.position = transform.position;
                 aimbullet.GetComponent<怪物子弹>().isTrail = true;
                 StartCoroutine(PlayCurve(aimbullet, 3, aimbullet.transform.position, Data.Player.transform.position, hight));
 
@@ -151,7 +151,7 @@ namespace DigitalRubyShared
                 for (int i = -10; i < 10; i++)
                 {
                     var bullet = Instantiate(子弹);
-                    bullet.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+                    bullet.transform.position = transform.position;
                     Vector3 newPos = RotateRound(d3, transform.position, Vector3.up, -180 + i * 15).normalized;
                     bullet.GetComponent<怪物子弹>().direction = -newPos;
                     bullet.GetComponent<怪物子弹>().flyspeed = speed;
